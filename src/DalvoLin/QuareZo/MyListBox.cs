@@ -8,7 +8,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
     /// <summary>
     /// ï¿½?ï¿½ï¿½ï¿½ï¿½Ø¼ï¿½Ä±í¿?
     /// </summary>
-    internal class MyListBox : System.Windows.Forms.ListBox
+    public class MyListBox : System.Windows.Forms.ListBox
     {
         /// <summary>
         /// These index into TextColor, so the array needs at least three colours.
@@ -43,14 +43,17 @@ namespace SYRAVIO.DalvoLin.QuareZo
 
         protected override void WndProc(ref Message m)
         {
-            // Message 0x0204 is passed on as 0x201. The flag is set so OnSelectedIndexChanged does
-            // not raise the event for it.
+            // Message 0x0204 is passed on as 0x201, its key state naming the left button instead of
+            // the right. The flag is set so OnSelectedIndexChanged does not raise the event for it,
+            // and cleared once that message has been handled.
             if (m.Msg == 0x0204)
             {
                 m.Msg = 0x201;
+                m.WParam = (IntPtr)(((int)m.WParam & ~0x0002) | 0x0001);
                 IsChangeMessage = true;
             }
             base.WndProc(ref m);
+            IsChangeMessage = false;
         }
 
         protected override void OnMeasureItem(MeasureItemEventArgs e)
