@@ -31,8 +31,8 @@ namespace SYRAVIO.VALBETOR.UI
             if (Info.ImgBackground != null)
                 this.BackgroundImage = Info.ImgBackground;
 
-            int Left = cMargin;
-            int Top = cMargin;
+            int nLeft = cMargin;
+            int nTop = cMargin;
             if (Img != null)
             {
                 PictureBox pic = new PictureBox();
@@ -40,8 +40,8 @@ namespace SYRAVIO.VALBETOR.UI
                 pic.Image = Img;
                 pic.SetBounds(cMargin, cMargin, Img.Width, Img.Height);
                 this.Controls.Add(pic);
-                Left = pic.Right + cMargin;
-                Top = pic.Bottom;
+                nLeft = pic.Right + cMargin;
+                nTop = pic.Bottom;
             }
 
             Label lblText = new Label();
@@ -51,9 +51,9 @@ namespace SYRAVIO.VALBETOR.UI
             lblText.MaximumSize = new Size(cTextWidth, 0);
             lblText.AutoSize = true;
             lblText.Text = Text;
-            lblText.Location = new Point(Left, cMargin);
+            lblText.Location = new Point(nLeft, cMargin);
             this.Controls.Add(lblText);
-            Top = Math.Max(Top, lblText.Bottom) + cMargin;
+            nTop = Math.Max(nTop, lblText.Bottom) + cMargin;
 
             if (!string.IsNullOrEmpty(CheckText))
             {
@@ -63,11 +63,11 @@ namespace SYRAVIO.VALBETOR.UI
                 m_chkMore.ForeColor = lblText.ForeColor;
                 m_chkMore.AutoSize = true;
                 m_chkMore.Text = CheckText;
-                m_chkMore.Location = new Point(Left, Top);
+                m_chkMore.Location = new Point(nLeft, nTop);
                 this.Controls.Add(m_chkMore);
-                Top = m_chkMore.Bottom + cMargin;
+                nTop = m_chkMore.Bottom + cMargin;
             }
-            this.ClientSize = new Size(Math.Max(Left + cTextWidth, lblText.Right) + cMargin, Top);
+            this.ClientSize = new Size(Math.Max(nLeft + cTextWidth, lblText.Right) + cMargin, nTop);
         }
 
         /// <summary>
@@ -76,20 +76,20 @@ namespace SYRAVIO.VALBETOR.UI
         /// </summary>
         private DialogResult ShowWithButtons(IDialogInfoOption Info, string[] Tags, DialogResult[] Results)
         {
-            int Top = this.ClientSize.Height;
-            int Right = this.ClientSize.Width - cMargin;
+            int nTop = this.ClientSize.Height;
+            int nRight = this.ClientSize.Width - cMargin;
             Button btn = null;
             for (int i = Tags.Length - 1; i >= 0; i--)
             {
                 btn = new Button();
                 btn.Text = Info.GetLableText(Tags[i]);
                 btn.DialogResult = Results[i];
-                btn.Location = new Point(Right - btn.Width, Top);
-                Right = btn.Left - cMargin;
+                btn.Location = new Point(nRight - btn.Width, nTop);
+                nRight = btn.Left - cMargin;
                 this.Controls.Add(btn);
             }
             this.AcceptButton = btn;
-            this.ClientSize = new Size(this.ClientSize.Width, Top + btn.Height + cMargin);
+            this.ClientSize = new Size(this.ClientSize.Width, nTop + btn.Height + cMargin);
             return this.ShowDialog();
         }
 
