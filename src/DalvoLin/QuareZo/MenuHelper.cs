@@ -13,9 +13,19 @@ namespace SYRAVIO.DalvoLin.QuareZo
         private const int cMargin = 4;
         private const int cSeperatorHeight = 8;
 
+        /// <summary>
+        /// A "&amp;" in the caption underlines the next letter, as in a system-drawn menu.
+        /// </summary>
+        private static readonly StringFormat m_Format = new StringFormat();
+
         private MenuItem m_Item;
         private Graphics m_Graphics;
         private ImageList m_Images;
+
+        static MenuHelper()
+        {
+            m_Format.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
+        }
 
         public MenuHelper(MenuItem Item, Graphics G, ImageList Images)
         {
@@ -48,7 +58,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
         /// </summary>
         public int CalcWidth()
         {
-            SizeF TextSize = m_Graphics.MeasureString(m_Item.Text, SystemInformation.MenuFont, PointF.Empty, Format);
+            SizeF TextSize = m_Graphics.MeasureString(m_Item.Text, SystemInformation.MenuFont, PointF.Empty, m_Format);
             return ImageSize.Width + (int)Math.Ceiling(TextSize.Width) + cMargin * 4;
         }
 
@@ -90,20 +100,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
             {
                 m_Graphics.DrawString(m_Item.Text, MenuFont, TextBrush
                     , Bounds.Left + ImgSize.Width + cMargin * 2
-                    , Bounds.Top + (Bounds.Height - MenuFont.Height) / 2, Format);
-            }
-        }
-
-        /// <summary>
-        /// A "&amp;" in the caption underlines the next letter, as in a system-drawn menu.
-        /// </summary>
-        private static StringFormat Format
-        {
-            get
-            {
-                StringFormat sf = new StringFormat();
-                sf.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
-                return sf;
+                    , Bounds.Top + (Bounds.Height - MenuFont.Height) / 2, m_Format);
             }
         }
 
