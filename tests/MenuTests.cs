@@ -116,22 +116,28 @@ namespace SYRAVIO.Tests
             Directory.CreateDirectory(Path.Combine(dir, "News"));
             File.WriteAllText(Path.Combine(dir, "News", "Daily.url"), "[InternetShortcut]\r\nURL=http://localhost/daily\r\n");
             File.WriteAllText(Path.Combine(dir, "A favourite page whose name runs on and on.url"), "URL=http://localhost/long\r\n");
+            File.WriteAllText(Path.Combine(dir, "desktop.ini"), "[.ShellClassInfo]\r\n");
+            // A file without a url line after a link file must not take that file's URL.
+            FileSystemInfo[] entries = new FileSystemInfo[] { new DirectoryInfo(Path.Combine(dir, "News"))
+                , new FileInfo(Path.Combine(dir, "A favourite page whose name runs on and on.url")), new FileInfo(Path.Combine(dir, "desktop.ini")) };
 
             object fav = typeof(IEFavorites).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null
                 , new Type[] { typeof(IIEFavoritesServer) }, null).Invoke(new object[] { this });
             MenuItem root = new MenuItem("Favorites");
-            TestUI.Call(fav, typeof(IEFavorites), "GetDir", new DirectoryInfo(dir).GetFileSystemInfos(), root);
+            TestUI.Call(fav, typeof(IEFavorites), "GetDir", entries, root);
 
-            Assert.Equal(2, root.MenuItems.Count);
-            MenuItem news = root.MenuItems[0].Text.EndsWith("News") ? root.MenuItems[0] : root.MenuItems[1];
-            MenuItem page = root.MenuItems[0] == news ? root.MenuItems[1] : root.MenuItems[0];
+            Assert.Equal(3, root.MenuItems.Count);
+            MenuItem news = root.MenuItems[0];
+            MenuItem page = root.MenuItems[1];
             Assert.EndsWith("News", news.Text);
+            Assert.EndsWith("desktop", root.MenuItems[2].Text);
             Assert.True(page.Text.Length == 36 && page.Text.EndsWith("..."), page.Text);
             MenuItem daily = (MenuItem)Assert.Single(news.MenuItems);
             Assert.EndsWith("Daily", daily.Text);
 
             daily.PerformClick();
-            Assert.Equal(new string[] { "url http://localhost/daily" }, m_Calls.ToArray());
+            root.MenuItems[2].PerformClick();
+            Assert.Equal(new string[] { "url http://localhost/daily", "url " }, m_Calls.ToArray());
 
             Bitmap row = MeasureAndDraw(daily);
             Assert.Equal(Color.Red.ToArgb(), row.GetPixel(10, 8).ToArgb());

@@ -68,7 +68,7 @@ namespace SYRAVIO.Tests
         }
 
         [Fact]
-        public void ProgressFillsItsShareOfTheWidthFromTheLeft()
+        public void ProgressFillsItsShareOfTheWidthRightOfTheIcon()
         {
             using (Form host = new Form())
             {
@@ -78,10 +78,11 @@ namespace SYRAVIO.Tests
                     TestUI.Call(list, typeof(MyListBox), "OnDrawItem"
                         , new DrawItemEventArgs(g, list.Font, new Rectangle(0, 0, 216, 40), 0, DrawItemState.None));
 
-                // (216 - 16) * 50% = 100 px from the left edge.
-                Assert.Equal(Color.Lime.ToArgb(), row.GetPixel(0, 35).ToArgb());
-                Assert.Equal(Color.Lime.ToArgb(), row.GetPixel(99, 35).ToArgb());
-                Assert.Equal(Color.White.ToArgb(), row.GetPixel(100, 35).ToArgb());
+                // (216 - 16) * 50% = 100 px, starting right of the 16 px icon.
+                Assert.Equal(Color.White.ToArgb(), row.GetPixel(15, 35).ToArgb());
+                Assert.Equal(Color.Lime.ToArgb(), row.GetPixel(16, 35).ToArgb());
+                Assert.Equal(Color.Lime.ToArgb(), row.GetPixel(115, 35).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), row.GetPixel(116, 35).ToArgb());
             }
         }
     }

@@ -101,7 +101,9 @@ namespace SYRAVIO.DalvoLin.QuareZo
                 if (i.GetType() == typeof(FileInfo))	//åˆ¤æ–­æ˜¯å¦ä¸ºæ–‡ä»¶ç³»ç»Ÿæ–‡ä»?
                 {
                     // Each file is read line by line with the default ANSI code page. Lines are
-                    // matched case-insensitively, and the last "url=" line wins.
+                    // matched case-insensitively, and the last "url=" line wins. A file without one
+                    // gets an empty URL, not the previous file's.
+                    favoriteUrl = "";
                     StreamReader read = new StreamReader(i.FullName, System.Text.Encoding.Default);
                     String wenjian = i.ToString();
                     filecontent = read.ReadLine();

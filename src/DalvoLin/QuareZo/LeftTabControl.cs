@@ -126,6 +126,9 @@ namespace SYRAVIO.DalvoLin.QuareZo
                     //æ”¹å˜é¡¹ç›®æŒ‰é’®
                     for (int n = 0; n < m_Pics.Length; n++)
                     {
+                        // The replaced picture is disposed once the new one is in, so its file is
+                        // released.
+                        Image oldImage = (n % 2 == 0 ? m_Pics[n].Image : m_Pics[n].BackgroundImage);
                         if (n % 2 == 0)
                         {
                             // The file name is PicturePath + "LT" + tab + "_" + box + ".jpg", so
@@ -138,6 +141,8 @@ namespace SYRAVIO.DalvoLin.QuareZo
                         {
                             m_Pics[n].BackgroundImage = Image.FromFile(m_Setting.PicturePath + "LT" + m.ToString() + "_" + n.ToString() + ".jpg");
                         }
+                        if (oldImage != null)
+                            oldImage.Dispose();
                     }
                     #endregion
                     this.m_SelectIndex = m;
@@ -168,9 +173,10 @@ namespace SYRAVIO.DalvoLin.QuareZo
                 // off it.
                 if (textX < 0)
                     textX = 0;
-                e.Graphics.DrawString(s
+                using (SolidBrush brush = new SolidBrush(m_Setting.GetColor(key)))
+                    e.Graphics.DrawString(s
                     , m_Setting.GetFont("LeftTabCaption")
-                    , new SolidBrush(m_Setting.GetColor(key))
+                    , brush
                     , textX, (pic.Height - SizeSelectedTextFont.Height) / 2);
             }
         }

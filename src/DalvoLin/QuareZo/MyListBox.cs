@@ -68,6 +68,8 @@ namespace SYRAVIO.DalvoLin.QuareZo
         {
             Brush b = ((e.State & DrawItemState.Selected) != 0 ? new SolidBrush(m_TextColor[cColorSelected]) : Brushes.White);
             e.Graphics.FillRectangle(b, e.Bounds);
+            if (b != Brushes.White)
+                b.Dispose();
 
             if (e.Index > -1)
             {
@@ -79,16 +81,18 @@ namespace SYRAVIO.DalvoLin.QuareZo
 
                 if (di.CanShowProgress)
                 {
-                    // Progress is a percentage of the control width minus the icon. With a width
-                    // of 200, a 16 px icon and 50, the bar is 92 px. It is drawn before the text
-                    // so the text stays on top.
+                    // Progress is a percentage of the control width minus the icon, and the bar
+                    // starts right of the icon. With a width of 200, a 16 px icon and 50, the bar
+                    // is 92 px. It is drawn before the text so the text stays on top.
                     int width = (int)((this.Width - img.Width) * (float)(di.Progress / 100f));
-                    Rectangle rect = new Rectangle(e.Bounds.X , e.Bounds.Y, width, e.Bounds.Height - 1);
-                    e.Graphics.FillRectangle(new SolidBrush(this.m_TextColor[cColorProgress]), rect);
+                    Rectangle rect = new Rectangle(e.Bounds.X + img.Width, e.Bounds.Y, width, e.Bounds.Height - 1);
+                    using (SolidBrush progressBrush = new SolidBrush(this.m_TextColor[cColorProgress]))
+                        e.Graphics.FillRectangle(progressBrush, rect);
                 }
 
-                e.Graphics.DrawString(di.Text
-                    , e.Font, new SolidBrush(m_TextColor[cColorText])
+                using (SolidBrush textBrush = new SolidBrush(m_TextColor[cColorText]))
+                    e.Graphics.DrawString(di.Text
+                    , e.Font, textBrush
                     , e.Bounds.Left + img.Width
                     , e.Bounds.Top + (e.Bounds.Height - img.Height) / 2
                     , StringFormat.GenericDefault);
