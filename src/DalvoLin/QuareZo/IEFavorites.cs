@@ -16,7 +16,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
         public class Index
         {
             /// <summary>
-            /// These codes match the literals 8000 and 8001 passed to ExecuteCommand below.
+            /// The command IDs passed to ExecuteCommand by the two items above the favorites.
             /// </summary>
             public const int CommandIEToFav = 8000;
             public const int CommandIEEditFav = 8001;
@@ -213,7 +213,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
         /// <param name="e"></param>
         private void addToFavorites_Click(Object sender, EventArgs e)
         {
-            m_IServer.ExecuteCommand(8000);
+            m_IServer.ExecuteCommand(Index.CommandIEToFav);
         }
         /// <summary>
         /// ç®¡ç†æ”¶è—
@@ -222,7 +222,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
         /// <param name="e"></param>
         private void editToFavorites_Click(Object sender, EventArgs e)
         {
-            m_IServer.ExecuteCommand(8001);
+            m_IServer.ExecuteCommand(Index.CommandIEEditFav);
         }
 
         /// <summary>
