@@ -148,8 +148,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
             {
                 // Every owner-drawn item created in GetDir is a MyMenuItem.
                 MyMenuItem myMi = sender as MyMenuItem;
-                int favImageIndex = myMi.FavImageIndex;
-                mh.DrawMenu(e.Bounds, IsSelected, favImageIndex);
+                mh.DrawMenu(e.Bounds, IsSelected, myMi.FavImageIndex);
             }
         }
 

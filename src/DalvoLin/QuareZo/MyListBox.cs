@@ -84,7 +84,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
                     // Progress is a percentage of the control width minus the icon, and the bar
                     // starts right of the icon. With a width of 200, a 16 px icon and 50, the bar
                     // is 92 px. It is drawn before the text so the text stays on top.
-                    int width = (int)((this.Width - img.Width) * (float)(di.Progress / 100f));
+                    int width = (int)((this.Width - img.Width) * (di.Progress / 100f));
                     Rectangle rect = new Rectangle(e.Bounds.X + img.Width, e.Bounds.Y, width, e.Bounds.Height - 1);
                     using (SolidBrush progressBrush = new SolidBrush(this.m_TextColor[cColorProgress]))
                         e.Graphics.FillRectangle(progressBrush, rect);
