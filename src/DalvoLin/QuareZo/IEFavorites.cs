@@ -71,7 +71,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
         private void GetDir(FileSystemInfo[] myFavDir, MenuItem me)
         {
             string favoriteUrl = "";
-            string favoriteIconUrl = "";
+            string favoriteDescription = "";
             string filecontent = "";
 
             string urlSearchPattern = "url=";
@@ -115,7 +115,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
                         }
                         else if (filecontent.ToLower().StartsWith(descriptionSearchPattern))
                         {
-                            favoriteIconUrl = filecontent.Substring(descriptionSearchPattern.Length);
+                            favoriteDescription = filecontent.Substring(descriptionSearchPattern.Length);
                         }
                         filecontent = read.ReadLine();
                     }
@@ -123,7 +123,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
                     // The extension is dropped, so "News.url" shows as "News". A name without a
                     // dot is kept whole.
                     int dotIndex = wenjian.LastIndexOf(".");
-                    MyMenuItem MI = new MyMenuItem(Return_sortstring(dotIndex >= 0 ? wenjian.Substring(0, dotIndex) : wenjian, 20)
+                    MyMenuItem MI = new MyMenuItem(Return_shortstring(dotIndex >= 0 ? wenjian.Substring(0, dotIndex) : wenjian, 20)
                         , m_IServer.IEFavPageImageIndex, favoriteUrl);
                     MI.Click += new EventHandler(this.mi_Click);
                     MI.OwnerDraw = true;
@@ -167,7 +167,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
         /// 33 chars and wide text keeps 19. Shorter strings come back unchanged, and null gives an
         /// empty string.
         /// </summary>
-        private string Return_sortstring(string src, int totallen)
+        private string Return_shortstring(string src, int totallen)
         {
             if (src == null)
             {

@@ -160,7 +160,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
             if (pic != null)
             {
                 string s = m_Setting.GetPicCaption(pic.Tag.ToString());
-                SizeF SizeSelectedTextFont = e.Graphics.MeasureString(s, m_Setting.GetFont("LeftTabCaption"));
+                SizeF CaptionSize = e.Graphics.MeasureString(s, m_Setting.GetFont("LeftTabCaption"));
                 string key = "LeftTabCaptionNotSelected";
                 // Colour priority is selected, then hovered, then not selected. The mouse handlers
                 // only invalidate, so hover is worked out here from the cursor position.
@@ -168,7 +168,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
                     key = "LeftTabCaptionSelected";
                 else if (pic.ClientRectangle.Contains(pic.PointToClient(Cursor.Position)))
                     key = "LeftTabCaptionMouseIn";
-                float textX = (pic.Width - SizeSelectedTextFont.Width) / 2;
+                float textX = (pic.Width - CaptionSize.Width) / 2;
                 // A caption wider than the tab starts at the left edge instead of being shifted
                 // off it.
                 if (textX < 0)
@@ -177,7 +177,7 @@ namespace SYRAVIO.DalvoLin.QuareZo
                     e.Graphics.DrawString(s
                     , m_Setting.GetFont("LeftTabCaption")
                     , brush
-                    , textX, (pic.Height - SizeSelectedTextFont.Height) / 2);
+                    , textX, (pic.Height - CaptionSize.Height) / 2);
             }
         }
 

@@ -114,20 +114,20 @@ namespace SYRAVIO.DalvoLin.QuareZo
         private int GetMouseMoveTaskIndex(System.Drawing.Point p)
         {
             int dy = 0;	//Òª½øÐÐÏÔÊ¾µÄ¾àÀë²î
-            int TaskIndex2 = 0;		//ÏÔÊ¾µÄµÚÒ»¸öÈÎÎñÔÚÊý×éÖÐµÄË÷ÒýÎÊÌâ
+            int FirstTaskIndex = 0;		//ÏÔÊ¾µÄµÚÒ»¸öÈÎÎñÔÚÊý×éÖÐµÄË÷ÒýÎÊÌâ
             if (this.Items.Count > 0)	//²ð·Ö£ºÊÇÖ¸ ÇÐÃæ¶ÏÊý¾Ý£¬±ØÐëÒªÓÐÊý¾Ý¡£·ñÔò²»»á½øÐÐÆäËûµÄ²Ù×÷
             {
                 dy = this.GetItemRectangle(this.Items.Count - 1).Top;	//»ñÈ¡×îºóÒ»¸öÈÎÎñµÄ¾àÀë
                 // This is the index of the first visible row. With 10 items, 30 px rows and the
                 // last row's top at 120, it is 10 - 5 = 5.
-                TaskIndex2 = this.Items.Count - (dy / (this.ItemHeight * 2) + 1);
+                FirstTaskIndex = this.Items.Count - (dy / (this.ItemHeight * 2) + 1);
             }
             // The result is -1 at or above the top edge and below the last row. Otherwise y 45
             // with the first visible row at 5 gives 1 + 5 = 6.
             if (p.Y > this.ItemHeight * 2 * this.Items.Count || p.Y <= 0 || p.Y / (this.ItemHeight * 2) >= this.Items.Count)
                 return -1;
             else
-                return p.Y / (this.ItemHeight * 2) + TaskIndex2;
+                return p.Y / (this.ItemHeight * 2) + FirstTaskIndex;
         }
 
 

@@ -89,12 +89,12 @@ namespace SYRAVIO.VALBETOR.UI.AutoHintWindow
                     if (m_bNeedRestTask || IsLabelOutRange(m_LinkLabelShows[i]))
                     {
                         //获取下一条信息,从串行的下一组信息提供
-                        Infomation ison = m_ISSInfo.NowInfoTask.NextInfoShow;
-                        m_LinkLabelShows[i].Tag = ison;
-                        if (ison != null)
+                        Infomation info = m_ISSInfo.NowInfoTask.NextInfoShow;
+                        m_LinkLabelShows[i].Tag = info;
+                        if (info != null)
                         {
-                            m_LinkLabelShows[i].Text = ison.Text;
-                            m_LinkLabelShows[i].LinkVisited = ison.IsVisited;
+                            m_LinkLabelShows[i].Text = info.Text;
+                            m_LinkLabelShows[i].LinkVisited = info.IsVisited;
                             // Chained with a 4 px gap, e.g. a previous label at Left 100 and Width
                             // 60 puts this one at 164.
                             if (i == 0)
